@@ -270,6 +270,7 @@ public class MapManagerScr : MonoBehaviour {
 		changeLight = 0;
 		score = 0;
 		scoreCounter = 0;
+		scoreTxt = GameObject.Find ("Score").GetComponent<Text> () as Text;
 		scoreTxt.text = "0";
 
 		cam.restart ();
