@@ -136,4 +136,153 @@ public class GameTests {
 			Assert.True (Math.Abs (offset.x) + Math.Abs (offset.y) + Math.Abs (offset.z) < 1e-3f);
 		}
 	}
+
+	bool gem (int name) {
+		return tiles[name].transform.GetChild (1).gameObject.name == "200";
+	}
+
+	Color longCubeColor (int name) {
+		return tiles[name].transform.GetChild (0).GetComponent<Renderer> ().material.color;
+	}
+
+	void steerUntil (Func<bool> done) {
+		for (int i = 0; i < 3000 && !done (); i++) {
+			steer (1);
+		}
+		Assert.True (done ());
+	}
+
+	[Fact]
+	public void CrossingLitTilesPaintsThemAndScores () {
+		startGame (4);
+		tap ();
+		frames (59);
+
+		foreach (int name in new[] { 74, 69, 64 }) {
+			Assert.Equal (Color.white, longCubeColor (name));
+		}
+		Assert.Equal (Color.gray, longCubeColor (79));
+		Assert.Equal ("3", shown ("Score"));
+	}
+
+	[Fact]
+	public void GemGivesTwoPointsAndASound () {
+		startGame (4);
+		tap ();
+		tiles[69].trapOn ();
+		AudioSource sound = GameObject.Find ("MapManager(Clone)").GetComponent<AudioSource> ();
+		Assert.False (sound.isPlaying);
+		frames (59);
+
+		Assert.Equal ("5", shown ("Score"));
+		Assert.True (sound.isPlaying);
+		GameObject picked = tiles[69].transform.GetChild (1).gameObject;
+		Assert.False (picked.activeSelf);
+		Assert.Equal ("201", picked.name);
+	}
+
+	[Fact]
+	public void RunningOffTheRouteEndsTheRoundAndKeepsTheBest () {
+		string prefs = Path.GetTempFileName ();
+		startGame (4, prefs);
+		tap ();
+		tiles[69].trapOn ();
+		frames (200);
+		string best = shown ("Score_end");
+		Assert.NotEqual ("", best);
+		Assert.Equal (best, shown ("Score_endBest"));
+		Assert.Equal (best, PlayerPrefs.GetInt ("Player Score").ToString ());
+		Vector3 stopped = hero.position;
+		frames (10);
+		Assert.Equal (stopped.z, hero.position.z);
+
+		// A new start of the program, the same round without the gem.
+		startGame (4, prefs);
+		tap ();
+		frames (200);
+		Assert.Equal ((int.Parse (best) - 2).ToString (), shown ("Score_end"));
+		Assert.Equal (best, shown ("Score_endBest"));
+		Assert.Equal (best, PlayerPrefs.GetInt ("Player Score").ToString ());
+	}
+
+	[Fact]
+	public void NewRoundClearsTheScoreAndKeepsTheBestShown () {
+		startGame (4);
+		tap ();
+		frames (200);
+		string best = shown ("Score_endBest");
+		Assert.NotEqual ("0", best);
+		tap ();
+
+		Assert.Equal ("0", shown ("Score"));
+		Assert.Equal (best, shown ("Score_endBest"));
+	}
+
+	[Fact]
+	public void PassedLitTilesSinkAndBecomeTraps () {
+		startGame (4);
+		tap ();
+		steer (150);
+
+		Assert.True (tiles[79].transform.localPosition.y < -4.9f);
+		Assert.False (tiles[79].transform.GetChild (0).GetComponent<Renderer> ().enabled);
+		Assert.Equal (-1, tiles[80].transform.localPosition.y);
+		Assert.Equal ("", shown ("Score_end"));
+		hero.position = tiles[79].transform.position;
+		frames (1);
+		Assert.NotEqual ("", shown ("Score_end"));
+	}
+
+	[Fact]
+	public void PassedPartJumpsAheadWithANewRoute () {
+		startGame (4);
+		tap ();
+		Transform part1 = GameObject.Find ("Part1").transform;
+		Transform part2 = GameObject.Find ("Part2").transform;
+
+		steerUntil (() => part1.position.z > part2.position.z);
+		Assert.Equal (part2.position.z + 9.898f, part1.position.z, 3);
+		Assert.Contains (Enumerable.Range (1, 3), lit);
+		Assert.All (Enumerable.Range (0, 83).Where (lit), name => Assert.Equal (-1, tiles[name].transform.localPosition.y));
+		Assert.Contains (Enumerable.Range (0, 83), gem);
+
+		steerUntil (() => part2.position.z > part1.position.z);
+		Assert.Equal (part1.position.z + 11.312f, part2.position.z, 3);
+		Assert.Contains (Enumerable.Range (83, 5), lit);
+		Assert.Contains (Enumerable.Range (83, 82), gem);
+
+		// The DebCamera is armed again: Part1 jumps once more.
+		float part1Z = part1.position.z;
+		steerUntil (() => part1.position.z > part1Z);
+		Assert.Equal ("", shown ("Score_end"));
+	}
+
+	[Fact]
+	public void HundredPointsFadeTheLightsToANewTint () {
+		startGame (4);
+		tap ();
+		MapManagerScr map = GameObject.Find ("MapManager(Clone)").GetComponent<MapManagerScr> ();
+		Light light1 = GameObject.Find ("Light1").GetComponent<Light> ();
+		Light light2 = GameObject.Find ("Light2").GetComponent<Light> ();
+		for (int i = 0; i < 101; i++) {
+			map.scorePlus (0);
+		}
+		frames (1);
+		Assert.Equal (Color.white, light1.color);
+
+		map.scorePlus (0);
+		frames (1000);
+		Color tint = light1.color;
+		Assert.NotEqual (Color.white, tint);
+		// The fade ends within 1e-5 of the tint, whose channels are at most 0.5.
+		Assert.True (tint.r < 0.5001f && tint.g < 0.5001f && tint.b < 0.5001f, tint.ToString ());
+		Assert.Equal (tint, light2.color);
+
+		// The fade has ended, so the next hundred points start another one.
+		for (int i = 0; i < 102; i++) {
+			map.scorePlus (0);
+		}
+		frames (60);
+		Assert.NotEqual (tint, light1.color);
+	}
 }
