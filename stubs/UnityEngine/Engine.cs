@@ -43,14 +43,14 @@ namespace UnityEngine {
 		public static void Frame() {
 			Input.tapped = tapPending;
 			tapPending = false;
-			foreach (MonoBehaviour script in activeScripts()) {
+			foreach (MonoBehaviour script in activeParts<MonoBehaviour>()) {
 				if (!script.started) {
 					script.started = true;
 					send(script, "Start");
 				}
 			}
 			triggers();
-			foreach (MonoBehaviour script in activeScripts()) {
+			foreach (MonoBehaviour script in activeParts<MonoBehaviour>()) {
 				if (script.started && !script.destroyed && script.gameObject.activeInHierarchy) send(script, "Update");
 			}
 			foreach (Routine routine in routines.ToArray()) {
@@ -98,27 +98,22 @@ namespace UnityEngine {
 			}
 		}
 
-		static List<MonoBehaviour> activeScripts() {
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+		// The components of type T on active scene objects, in the order the objects were made.
+		internal static List<T> activeParts<T>() {
+			List<T> parts = new List<T>();
 			foreach (GameObject obj in objects) {
 				if (!obj.activeInHierarchy) continue;
 				foreach (Component part in obj.components) {
-					if (part is MonoBehaviour script) scripts.Add(script);
+					if (part is T found) parts.Add(found);
 				}
 			}
-			return scripts;
+			return parts;
 		}
 
 		// Each active collider is a box centred on its object, its size the object's localScale
 		// (rotation is ignored). Both sides of a pair that begins to overlap get OnTriggerEnter.
 		static void triggers() {
-			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject obj in objects) {
-				if (!obj.activeInHierarchy) continue;
-				foreach (Component part in obj.components) {
-					if (part is Collider collider) colliders.Add(collider);
-				}
-			}
+			List<Collider> colliders = activeParts<Collider>();
 			Vector3[] centres = new Vector3[colliders.Count];
 			Vector3[] sizes = new Vector3[colliders.Count];
 			for (int i = 0; i < colliders.Count; i++) {

@@ -73,13 +73,7 @@ namespace UnityEngine {
 		public static void DontDestroyOnLoad(Object target) {}
 
 		public static Object FindObjectOfType(Type type) {
-			foreach (GameObject obj in Engine.objects) {
-				if (!obj.activeInHierarchy) continue;
-				foreach (Component part in obj.components) {
-					if (type.IsInstanceOfType(part)) return part;
-				}
-			}
-			return null;
+			return Engine.activeParts<Component>().Find(type.IsInstanceOfType);
 		}
 	}
 }
