@@ -24,14 +24,10 @@ namespace UnityEngine {
 			return new GameObject(name, false);
 		}
 
-		// Starts the scene: Awake on every script, in the order the objects were made.
+		// Starts the scene: Awake on every script of an active object, in the order they were made.
 		public static void Begin() {
 			begun = true;
-			foreach (GameObject obj in objects.ToArray()) {
-				foreach (Component part in obj.components.ToArray()) {
-					if (part is MonoBehaviour script) wake(script);
-				}
-			}
+			foreach (MonoBehaviour script in activeParts<MonoBehaviour>()) wake(script);
 		}
 
 		// A tap on the screen, seen during the next frame.
