@@ -15,7 +15,7 @@ public class HeroScr : MonoBehaviour {
 
 	void Awake () {
 		startPos = transform.position;
-		direction = new Vector3 (1, 0, 1).normalized;
+		restart ();
 	}
 
 	// Update is called once per frame
