@@ -14,10 +14,11 @@ public class GameManager : MonoBehaviour {
         if (instance == null)
         {
             instance = this;
+            DontDestroyOnLoad(gameObject);
         } else if (instance != this)
         {
             Destroy(gameObject);    
-            DontDestroyOnLoad(gameObject);
+            return;
         }
 
         // start is an instance field, so it is false in each new instance's Awake.

@@ -81,7 +81,6 @@ public class GameTests {
 		TextWriter console = Console.Out;
 		Console.SetOut (output);
 		startGame (4);
-		Console.SetOut (console);
 
 		Assert.Contains ("Hi GameManager", output.ToString ());
 		for (int name = 0; name < 165; name++) {
@@ -91,11 +90,16 @@ public class GameTests {
 		}
 		Assert.Equal ("0", shown ("Score"));
 
+		// A second GameManager, as another scene would bring, destroys itself and greets no more.
 		GameManager first = GameManager.instance;
-		UnityEngine.Object second = UnityEngine.Object.Instantiate (GameObject.Find ("GameManager"));
+		GameObject other = Engine.Prefab ("GameManager");
+		other.AddComponent<GameManager> ().mapManager = first.mapManager;
+		UnityEngine.Object second = UnityEngine.Object.Instantiate (other);
+		Console.SetOut (console);
 		Assert.True (second == null);
 		Assert.Null (GameObject.Find ("GameManager(Clone)"));
 		Assert.Same (first, GameManager.instance);
+		Assert.Single (output.ToString ().Split ('\n'), line => line.Contains ("Hi GameManager"));
 	}
 
 	[Fact]
