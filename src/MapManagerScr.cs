@@ -1196,7 +1196,7 @@ public class MapManagerScr : MonoBehaviour {
 
 		// This check holds for tiles with names 6, 17, 28 and so on. From these only +6 is
 		// allowed.
-		float tmpFloat = position - 6;
+		float tmpFloat = (float)position - 6;
 
 		tmpFloat /= 11;
 		if (tmpFloat % 1 == 0) {
@@ -1205,7 +1205,7 @@ public class MapManagerScr : MonoBehaviour {
 
 			// This uses the name of box, not position, so box must be the tile at position. Names
 			// 10, 21, 32 and so on only allow +5.
-			tmpFloat = uint.Parse(box.name) - 10;
+			tmpFloat = (float)uint.Parse(box.name) - 10;
 			tmpFloat /= 11;
 			if (tmpFloat % 1 == 0) {
 				position += 5;

@@ -104,13 +104,15 @@ public class GameTests {
 
 	[Fact]
 	public void TapStartsARound () {
-		startGame (4);
+		startGame (22);
 		frames (5);
 		tap ();
 
 		foreach (int name in new[] { 79, 74, 69, 64, 46 }) {
 			Assert.True (lit (name), "tile " + name);
 		}
+		// The opening starts on a far tile and its first step may go either way: here 1, then 6.
+		Assert.True (lit (1) && lit (6));
 		// A lit way runs through Part2, from its near row to its far row.
 		Vector3 near = tiles[Enumerable.Range (160, 5).First (lit)].transform.position;
 		Assert.Equal (14, Math.Max (wayAhead (near, 1, 20), wayAhead (near, -1, 20)));
