@@ -16,7 +16,7 @@ public class DebCameraScr : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
 		if ( work ){
-			if( uint.Parse(other.name) < 7 && partMove1 ){
+			if( uint.Parse(other.name) < 5 && partMove1 ){
 				Collider tmpCol = other;
 				Box tmpBox 		= tmpCol.GetComponent<Box>();			
 				if(tmpBox.getBoxStat() && partMove1){

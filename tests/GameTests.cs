@@ -241,12 +241,19 @@ public class GameTests {
 
 	[Fact]
 	public void PassedPartJumpsAheadWithANewRoute () {
-		startGame (4);
+		startGame (22);
 		tap ();
 		Transform part1 = GameObject.Find ("Part1").transform;
 		Transform part2 = GameObject.Find ("Part2").transform;
 
-		steerUntil (() => part1.position.z > part2.position.z);
+		// The opening runs 1, 6, ...: tile 6 sinks as any other, and the far tile 1 is the one
+		// the DebCamera drops to raise Part1.
+		bool farTileSank = false;
+		steerUntil (() => {
+			farTileSank |= tiles[1].transform.localPosition.y < -4.5f;
+			return part1.position.z > part2.position.z;
+		});
+		Assert.True (farTileSank);
 		Assert.Equal (part2.position.z + 9.898f, part1.position.z, 3);
 		Assert.Contains (Enumerable.Range (1, 3), lit);
 		Assert.All (Enumerable.Range (0, 83).Where (lit), name => Assert.Equal (-1, tiles[name].transform.localPosition.y));
