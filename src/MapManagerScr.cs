@@ -1265,10 +1265,10 @@ public class MapManagerScr : MonoBehaviour {
 
 		freePart (1);
 		// Part1 routes start from the tiles picked from 1 upward. A result of 1 adds a second
-		// branch from the same start.
+		// branch from the same start, and 2 adds two with 10 traps.
 		makeMap (0, 1, 4, 1);
 
-		rnd= (uint)UnityEngine.Random.Range (0, 2);
+		rnd= (uint)UnityEngine.Random.Range (0, 3);
 		if (rnd == 1) {
 			makeMap (1, 1, 4, 1);
 		} else if (rnd == 2) {
@@ -1302,7 +1302,7 @@ public class MapManagerScr : MonoBehaviour {
 		freePart (2);
 		makeMap (0, 83, 86, 0);
 
-		rnd= (uint)UnityEngine.Random.Range (0, 2);
+		rnd= (uint)UnityEngine.Random.Range (0, 3);
 		if (rnd == 1) {
 			makeMap (1, 83, 86, 0);
 		} else if (rnd == 2) {

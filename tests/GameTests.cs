@@ -257,12 +257,13 @@ public class GameTests {
 		Assert.Equal (part2.position.z + 9.898f, part1.position.z, 3);
 		Assert.Contains (Enumerable.Range (1, 3), lit);
 		Assert.All (Enumerable.Range (0, 83).Where (lit), name => Assert.Equal (-1, tiles[name].transform.localPosition.y));
-		Assert.Contains (Enumerable.Range (0, 83), gem);
+		// Here both jumps draw the two extra branches and 10 traps: more gems than one route gives.
+		Assert.True (Enumerable.Range (0, 83).Count (gem) > 5);
 
 		steerUntil (() => part2.position.z > part1.position.z);
 		Assert.Equal (part1.position.z + 11.312f, part2.position.z, 3);
 		Assert.Contains (Enumerable.Range (83, 5), lit);
-		Assert.Contains (Enumerable.Range (83, 82), gem);
+		Assert.True (Enumerable.Range (83, 82).Count (gem) > 5);
 
 		// The DebCamera is armed again: Part1 jumps once more.
 		float part1Z = part1.position.z;
