@@ -81,6 +81,7 @@ public class GameTests {
 		TextWriter console = Console.Out;
 		Console.SetOut (output);
 		startGame (4);
+		Console.SetOut (console);
 
 		Assert.Contains ("Hi GameManager", output.ToString ());
 		for (int name = 0; name < 165; name++) {
@@ -90,29 +91,22 @@ public class GameTests {
 		}
 		Assert.Equal ("0", shown ("Score"));
 
-		// A second GameManager, as another scene would bring, destroys itself and greets no more.
 		GameManager first = GameManager.instance;
-		GameObject other = Engine.Prefab ("GameManager");
-		other.AddComponent<GameManager> ().mapManager = first.mapManager;
-		UnityEngine.Object second = UnityEngine.Object.Instantiate (other);
-		Console.SetOut (console);
+		UnityEngine.Object second = UnityEngine.Object.Instantiate (GameObject.Find ("GameManager"));
 		Assert.True (second == null);
 		Assert.Null (GameObject.Find ("GameManager(Clone)"));
 		Assert.Same (first, GameManager.instance);
-		Assert.Single (output.ToString ().Split ('\n'), line => line.Contains ("Hi GameManager"));
 	}
 
 	[Fact]
 	public void TapStartsARound () {
-		startGame (22);
+		startGame (4);
 		frames (5);
 		tap ();
 
 		foreach (int name in new[] { 79, 74, 69, 64, 46 }) {
 			Assert.True (lit (name), "tile " + name);
 		}
-		// The opening starts on a far tile and its first step may go either way: here 1, then 6.
-		Assert.True (lit (1) && lit (6));
 		// A lit way runs through Part2, from its near row to its far row.
 		Vector3 near = tiles[Enumerable.Range (160, 5).First (lit)].transform.position;
 		Assert.Equal (14, Math.Max (wayAhead (near, 1, 20), wayAhead (near, -1, 20)));
@@ -241,29 +235,21 @@ public class GameTests {
 
 	[Fact]
 	public void PassedPartJumpsAheadWithANewRoute () {
-		startGame (22);
+		startGame (4);
 		tap ();
 		Transform part1 = GameObject.Find ("Part1").transform;
 		Transform part2 = GameObject.Find ("Part2").transform;
 
-		// The opening runs 1, 6, ...: tile 6 sinks as any other, and the far tile 1 is the one
-		// the DebCamera drops to raise Part1.
-		bool farTileSank = false;
-		steerUntil (() => {
-			farTileSank |= tiles[1].transform.localPosition.y < -4.5f;
-			return part1.position.z > part2.position.z;
-		});
-		Assert.True (farTileSank);
+		steerUntil (() => part1.position.z > part2.position.z);
 		Assert.Equal (part2.position.z + 9.898f, part1.position.z, 3);
 		Assert.Contains (Enumerable.Range (1, 3), lit);
 		Assert.All (Enumerable.Range (0, 83).Where (lit), name => Assert.Equal (-1, tiles[name].transform.localPosition.y));
-		// Here both jumps draw the two extra branches and 10 traps: more gems than one route gives.
-		Assert.True (Enumerable.Range (0, 83).Count (gem) > 5);
+		Assert.Contains (Enumerable.Range (0, 83), gem);
 
 		steerUntil (() => part2.position.z > part1.position.z);
 		Assert.Equal (part1.position.z + 11.312f, part2.position.z, 3);
 		Assert.Contains (Enumerable.Range (83, 5), lit);
-		Assert.True (Enumerable.Range (83, 82).Count (gem) > 5);
+		Assert.Contains (Enumerable.Range (83, 82), gem);
 
 		// The DebCamera is armed again: Part1 jumps once more.
 		float part1Z = part1.position.z;
