@@ -110,7 +110,7 @@ public class GameTests {
 		// A lit way runs through Part2, from its near row to its far row.
 		Vector3 near = tiles[Enumerable.Range (160, 5).First (lit)].transform.position;
 		Assert.Equal (14, Math.Max (wayAhead (near, 1, 20), wayAhead (near, -1, 20)));
-		Assert.Equal (5, Enumerable.Range (83, 82).Count (name => tiles[name].transform.GetChild (1).gameObject.name == "200"));
+		Assert.Equal (5, Enumerable.Range (83, 82).Count (gem));
 		Assert.Equal ("0", shown ("Score"));
 		Assert.NotNull (GameObject.Find ("DebCamera"));
 	}
