@@ -150,22 +150,22 @@ public class MapManagerScr : MonoBehaviour {
 			scoreCounter++;
 		}
 
-		scoreTxt = GameObject.Find ("Score").GetComponent<Text> () as Text;
+		scoreTxt = GameObject.Find ("Score").GetComponent<Text> ();
 		scoreTxt.text = score.ToString ();
 	}
 
 	public void endOn(){
-		scoreTxt = GameObject.Find ("Score_end").GetComponent<Text> () as Text;
+		scoreTxt = GameObject.Find ("Score_end").GetComponent<Text> ();
 		scoreTxt.text = score.ToString ();
 		// saving score
 		if (score> bestScore){
-			scoreTxt = GameObject.Find ("Score_endBest").GetComponent<Text> () as Text;
+			scoreTxt = GameObject.Find ("Score_endBest").GetComponent<Text> ();
 			scoreTxt.text = score.ToString ();
 			bestScore = score;
 			PlayerPrefs.SetInt ("Player Score", bestScore);
 			PlayerPrefs.Save();
 		}else{
-			scoreTxt = GameObject.Find ("Score_endBest").GetComponent<Text> () as Text;
+			scoreTxt = GameObject.Find ("Score_endBest").GetComponent<Text> ();
 			scoreTxt.text = bestScore.ToString ();
 		}
 	}
@@ -270,7 +270,7 @@ public class MapManagerScr : MonoBehaviour {
 		changeLight = 0;
 		score = 0;
 		scoreCounter = 0;
-		scoreTxt = GameObject.Find ("Score").GetComponent<Text> () as Text;
+		scoreTxt = GameObject.Find ("Score").GetComponent<Text> ();
 		scoreTxt.text = "0";
 
 		cam.restart ();
