@@ -17,8 +17,7 @@ public class DebCameraScr : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if ( work ){
 			if( uint.Parse(other.name) < 5 && partMove1 ){
-				Collider tmpCol = other;
-				Box tmpBox 		= tmpCol.GetComponent<Box>();			
+				Box tmpBox 		= other.GetComponent<Box>();			
 				if(tmpBox.getBoxStat() && partMove1){
 					// Each part flag allows one drop per section until MoveOn1, MoveOn2 or on()
 					// re-arms it.
@@ -26,8 +25,7 @@ public class DebCameraScr : MonoBehaviour {
 					tmpBox.drop();
 				}
 			}else if( uint.Parse(other.name) > 82 && uint.Parse(other.name) < 88 && partMove2 ){
-				Collider tmpCol = other;
-				Box tmpBox 		= tmpCol.GetComponent<Box>();			
+				Box tmpBox 		= other.GetComponent<Box>();			
 				if(tmpBox.getBoxStat() && partMove2){
 					partMove2 = false;
 					tmpBox.drop();
