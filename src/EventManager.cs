@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class EventManager : MonoBehaviour {
-	public	EventManager (){}
 	public delegate void ClickAction ();
 
 	private static EventManager s_Instance = null;
