@@ -37,7 +37,7 @@ public class MapManagerScr : MonoBehaviour {
 	private  List<GameObject> ar_boxesPart2 = new List<GameObject>();
 
 	private	 GameObject tempObj;
-	private	 GameObject demCam;
+	private	 GameObject debCam;
 	private	 DebCameraScr debCamSc;
 	private  Light light1;
 	private  Light light2;
@@ -99,8 +99,8 @@ public class MapManagerScr : MonoBehaviour {
 	{
 		myAudio= transform.GetComponent<AudioSource>();
 
-		demCam = GameObject.Find ("DebCamera");
-		debCamSc = demCam.GetComponent<DebCameraScr>();
+		debCam = GameObject.Find ("DebCamera");
+		debCamSc = debCam.GetComponent<DebCameraScr>();
 		debCamSc.setMap (this);
 
 		tempObj = GameObject.Find ("Hero");
