@@ -65,9 +65,9 @@ public class MapManagerScr : MonoBehaviour {
 	private	 Color lColorOld;
 	private	 Color lColorNew;
 
-	private 	float a=0.0f;
-	private 	float b=0.0f;
-	private 	float c=0.0f;
+	private 	float red=0.0f;
+	private 	float green=0.0f;
+	private 	float blue=0.0f;
 
 
 
@@ -181,20 +181,20 @@ public class MapManagerScr : MonoBehaviour {
 		
 			changeLight = 0;
 
-			a = UnityEngine.Random.value;
-			if (a > maxC) {
-				a = maxC;
+			red = UnityEngine.Random.value;
+			if (red > maxC) {
+				red = maxC;
 			}
-			b = UnityEngine.Random.value;
-			if (b > maxC) {
-				b = maxC;
+			green = UnityEngine.Random.value;
+			if (green > maxC) {
+				green = maxC;
 			}
-			c = UnityEngine.Random.value;
-			if (c > maxC) {
-				c = maxC;
+			blue = UnityEngine.Random.value;
+			if (blue > maxC) {
+				blue = maxC;
 			}
 
-				lColorNew = new Color (a, b, c);
+				lColorNew = new Color (red, green, blue);
 				changeLight = 1;
 
 	}
