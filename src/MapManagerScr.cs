@@ -72,11 +72,11 @@ public class MapManagerScr : MonoBehaviour {
 
 
 	/// <summary>
-	/// Spacing between tiles. num is half of size, so rows that sit next to each other are offset
-	/// by half a tile.
+	/// Spacing between tiles. halfSize is half of size, so rows that sit next to each other are
+	/// offset by half a tile.
 	/// </summary>
 	private	float size = 1.414f;
-	private	float num = 0.707f;
+	private	float halfSize = 0.707f;
 
 
 
@@ -1380,8 +1380,8 @@ public class MapManagerScr : MonoBehaviour {
 			tmpTrans = part2.transform;
 			tmpGame = ar_boxesPart2;
 			c = false;
-			x = -num;
-			px = -num;
+			x = -halfSize;
+			px = -halfSize;
 		}
  
 		// boxObj is the prefab for every tile. makeMap reuses this same field later, so the prefab
@@ -1391,7 +1391,7 @@ public class MapManagerScr : MonoBehaviour {
 			if (c) {
 				yb = 0;
 				// For Part1, z advances by size every two rows. Line 1322 adds the other half step
-				// of num.
+				// of halfSize.
 				px = size * y;
 				for (yb = 0; yb < 6; yb++) {
 					tmpVector3a = new Vector3 (x, -1,px);
@@ -1407,7 +1407,7 @@ public class MapManagerScr : MonoBehaviour {
 					x -= size;
 				}
 				y++;
-				x = -num;
+				x = -halfSize;
 			} else {
 
 				yb = 0;
@@ -1428,7 +1428,7 @@ public class MapManagerScr : MonoBehaviour {
 				x = 0;
 
 			}
-			px += num;
+			px += halfSize;
 			c = !c;
 		}
 
