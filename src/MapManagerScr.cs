@@ -1349,87 +1349,87 @@ public class MapManagerScr : MonoBehaviour {
 
 	/// <summary>
 	/// Instantiates 15 rows of boxObj, alternating between 6 and 5 tiles and offset by half a tile.
-	/// Tiles are named downward from iAdd. Part1 starts with a row of 6, giving 83 tiles named
+	/// Tiles are named downward from nextName. Part1 starts with a row of 6, giving 83 tiles named
 	/// 82..0. Part2 starts with a row of 5, giving 82 tiles named 164..83.
 	/// </summary>
 	private void addPart(uint _part){
 
 		//required variables
-		int xb =-2;
-		uint yb=0;
-		uint y=0;
-		float px=0;
-		bool c;//for check
-		int iAdd=0; //for add unitnmid to box
+		int row =-2;
+		uint tile=0;
+		uint rowsOfSix=0;
+		float z=0;
+		bool sixTiles;// this row has 6 tiles
+		int nextName=0;
 		float x = 0;
-		int aAdd = -1;
-		List<GameObject> tmpGame;
+		int nameStep = -1;
+		List<GameObject> ar_part;
 		GameObject tmpObj;
 		Box tmpBox;
 
 
 		if (_part == 1) {
-			iAdd = 82;
+			nextName = 82;
 			part1 = new GameObject ("Part1");
 			tmpTrans = part1.transform;
-			tmpGame = ar_boxesPart1;
-			c = true;
+			ar_part = ar_boxesPart1;
+			sixTiles = true;
 		} else {
-			iAdd = 164;
+			nextName = 164;
 			part2 = new GameObject ("Part2");
 			tmpTrans = part2.transform;
-			tmpGame = ar_boxesPart2;
-			c = false;
+			ar_part = ar_boxesPart2;
+			sixTiles = false;
 			x = -halfSize;
-			px = -halfSize;
+			z = -halfSize;
 		}
  
 		// boxObj is the prefab for every tile. makeMap reuses this same field later, so the prefab
 		// has to be set before this runs.
 		tmpRotation = boxObj.transform.rotation;
-		for (; xb < 13; xb++) {
-			if (c) {
-				yb = 0;
-				// For Part1, z advances by size every two rows. Line 1322 adds the other half step
-				// of halfSize.
-				px = size * y;
-				for (yb = 0; yb < 6; yb++) {
-					tmpVector3a = new Vector3 (x, -1,px);
+		for (; row < 13; row++) {
+			if (sixTiles) {
+				tile = 0;
+				// z advances by size every two rows. The z += halfSize after each row puts the
+				// rows of 5 halfway between.
+				z = size * rowsOfSix;
+				for (tile = 0; tile < 6; tile++) {
+					tmpVector3a = new Vector3 (x, -1,z);
 					tmpObj = (GameObject)Instantiate (boxObj, tmpVector3a, tmpRotation);
 					tmpObj.transform.parent = tmpTrans;
-					tmpObj.name = iAdd.ToString();
-					tmpGame.Add (tmpObj);
+					tmpObj.name = nextName.ToString();
+					ar_part.Add (tmpObj);
 
 					tmpBox = tmpObj.GetComponent<Box> ();
 					tmpBox.setMap (this);
 
-					iAdd+=aAdd;
+					nextName+=nameStep;
 					x -= size;
 				}
-				y++;
+				rowsOfSix++;
 				x = -halfSize;
 			} else {
 
-				yb = 0;
-				for (yb = 0; yb < 5; yb++) {
+				tile = 0;
+				for (tile = 0; tile < 5; tile++) {
 
-					tmpVector3a = new Vector3 (x, -1, px);
+					tmpVector3a = new Vector3 (x, -1, z);
 					tmpObj = (GameObject)Instantiate (boxObj, tmpVector3a, tmpRotation);
 					tmpObj.transform.parent = tmpTrans;
-					tmpObj.name = iAdd.ToString();
-					tmpGame.Add (tmpObj);
+					tmpObj.name = nextName.ToString();
+					ar_part.Add (tmpObj);
 
 					tmpBox = tmpObj.GetComponent<Box> ();
 					tmpBox.setMap (this);
 
-					iAdd+=aAdd;
+					nextName+=nameStep;
 					x -= size;
 				}
 				x = 0;
 
 			}
-			px += halfSize;
-			c = !c;
+			z += halfSize;
+			sixTiles = !sixTiles;
 		}
 
 		// Part2 is moved forward by step so it sits right after Part1.
