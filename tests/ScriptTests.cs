@@ -5,7 +5,7 @@ using Xunit;
 // The scene, the scripts' statics and PlayerPrefs are shared: tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// The jobs that need no scene of the example's (J10 to J12).
+// Scripts tested without the example's scene.
 public class ScriptTests {
 
 	[Fact]
