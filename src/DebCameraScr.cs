@@ -61,19 +61,19 @@ public class DebCameraScr : MonoBehaviour {
 	}
 
 	private void WaitAndMove1 (float waitTime) {
-		if ( work ) StartCoroutine( WaitAndPrint1(waitTime) );
+		if ( work ) StartCoroutine( MoveUpPart1After(waitTime) );
 	}
 	
-	private IEnumerator WaitAndPrint1(float waitTime) {
+	private IEnumerator MoveUpPart1After(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		mapSc.moveUpPart1();
 	}
 
 	private void WaitAndMove2 (float waitTime) {
-		if ( work ) StartCoroutine( WaitAndPrint2(waitTime) );
+		if ( work ) StartCoroutine( MoveUpPart2After(waitTime) );
 	}
 	
-	private IEnumerator WaitAndPrint2(float waitTime) {
+	private IEnumerator MoveUpPart2After(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		mapSc.moveUpPart2();
 	}
