@@ -9,6 +9,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program {
 
+	// The texts the scripts write the scores to, and that the example prints.
+	static readonly string[] scoreTexts = { "Score", "Score_end", "Score_endBest" };
+
 	public static void BuildScene () {
 		// Prefabs, outside the scene.
 		GameObject shadow = Engine.Prefab ("Shadow");
@@ -68,7 +71,7 @@ public static class Program {
 
 		GameObject canvas = new GameObject ("Canvas");
 		canvas.AddComponent<Canvas> ();
-		foreach (string name in new[] { "Score", "Score_end", "Score_endBest" }) {
+		foreach (string name in scoreTexts) {
 			GameObject text = new GameObject (name);
 			text.AddComponent<Text> ();
 			text.transform.parent = canvas.transform;
@@ -94,7 +97,7 @@ public static class Program {
 			}
 			Engine.Frame ();
 		}
-		foreach (string name in new[] { "Score", "Score_end", "Score_endBest" }) {
+		foreach (string name in scoreTexts) {
 			Console.WriteLine (name + ": " + ShownText (name));
 		}
 	}
